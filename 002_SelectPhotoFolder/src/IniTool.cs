@@ -107,7 +107,7 @@ System.Text.StringBuilder retVal, int size, string filePath);
             string fileName = globalPath + "\\" + language + ".ini";
 
             byte[] bytes = new byte[1024];
-            uint len = GetPrivateProfileStringByByteArray("text", textKey, "N/A", bytes, (uint)bytes.Length, fileName);
+            uint len = GetPrivateProfileStringByByteArray("text", textKey, "N/A", bytes, (uint)bytes.Length / 2, fileName);
             // len counts characters without the terminator, at two bytes each, so 5 characters
             // decode 10 bytes.
             string text = Encoding.Unicode.GetString(bytes, 0, (int)len * 2);
