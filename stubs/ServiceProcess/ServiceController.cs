@@ -1,7 +1,9 @@
 // Stand-in for the Windows service manager, whose ServiceController.GetServices() mono does not
-// implement. Each running process counts as a service of its process name, so the service
-// stand-in started as "mono PhotoSeeService.exe" shows up as "PhotoSeeService", Running.
+// implement. Each running process counts as a running service named after its program: the
+// .exe that mono runs (read from /proc), else the process name. So the service stand-in started
+// as "mono PhotoSeeService.exe" shows up as "PhotoSeeService", Running.
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 
 namespace System.ServiceProcess
@@ -21,8 +23,21 @@ namespace System.ServiceProcess
         public static ServiceController[] GetServices()
         {
             return Process.GetProcesses()
-                .Select(p => new ServiceController { ServiceName = p.ProcessName, Status = ServiceControllerStatus.Running })
+                .Select(p => new ServiceController { ServiceName = ProgramName(p), Status = ServiceControllerStatus.Running })
                 .ToArray();
+        }
+
+        private static string ProgramName(Process process)
+        {
+            try
+            {
+                string exe = File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').FirstOrDefault(a => a.EndsWith(".exe"));
+                return exe == null ? process.ProcessName : Path.GetFileNameWithoutExtension(exe);
+            }
+            catch (Exception)
+            {
+                return process.ProcessName;
+            }
         }
     }
 }
