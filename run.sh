@@ -8,7 +8,7 @@
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
-export MONO_IOMAP=all PATH="$ROOT/stubs:$PATH"
+export MONO_IOMAP=all
 
 in_private_network() {
     # Stand-in for the network around the programs: a veth pair of two documentation-range
@@ -48,7 +48,7 @@ test)
     "$0" build
     with_display
     runner=$(ls -d ~/.nuget/packages/xunit.runner.console/*/tools/net48 | tail -1)
-    in_private_network mono "$runner/xunit.console.exe" tests/PhotoTools.Tests/bin/Debug/net48/PhotoTools.Tests.dll -parallel none -noshadow | tee /tmp/photo-tests.log
+    in_private_network mono "$runner/xunit.console.exe" tests/PhotoTools.Tests/bin/Debug/net48/PhotoTools.Tests.dll -parallel none -noshadow -noappdomain | tee /tmp/photo-tests.log
     # The closing line in the form CI reads: "tests: N passed, N failed".
     sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' /tmp/photo-tests.log |
         awk '{ print "tests: " ($1 - $2 - $3) " passed, " ($2 + $3) " failed"; exit ($2 + $3 > 0) }'
