@@ -7,7 +7,6 @@
 # Without a DISPLAY, an Xvfb of its own is started. Needs root for the private network.
 set -e
 cd "$(dirname "$0")"
-ROOT=$PWD
 export MONO_IOMAP=all
 
 in_private_network() {

@@ -15,9 +15,11 @@ namespace PhotoTools.Tests
         public static readonly string Dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         public static readonly string Setting = Dir + "\\setting.ini";
 
-        public static Process StartService()
+        /// <summary>Starts the service stand-in on the settings of folder (default: beside it).</summary>
+        public static Process StartService(string folder = null)
         {
-            Process service = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "PhotoSeeService.exe") + "\"")
+            string args = "\"" + Path.Combine(Dir, "PhotoSeeService.exe") + "\"" + (folder == null ? "" : " \"" + folder + "\"");
+            Process service = Process.Start(new ProcessStartInfo("mono", args)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
@@ -29,6 +31,11 @@ namespace PhotoTools.Tests
         public static object Field(object target, string name)
         {
             return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(target);
+        }
+
+        public static void SetField(object target, Type type, string name, object value)
+        {
+            type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).SetValue(target, value);
         }
 
         public static object Call(object target, string name, params object[] args)

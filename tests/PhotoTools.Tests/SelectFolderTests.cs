@@ -16,7 +16,7 @@ namespace PhotoTools.Tests
                 SelectFolderForm form = new SelectFolderForm();
                 form.Show();
                 Assert.Equal("Select Photo Folder", form.Text);
-                typeof(SelectFolderForm).GetField("photoRootPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, "/srv/photos");
+                Env.SetField(form, typeof(SelectFolderForm), "photoRootPath", "/srv/photos");
                 Env.Call(form, "buttonOK_Click", null, null);
                 Assert.Equal("/srv/photos", setting.ReadIniFile("Common", "RootImageFolder"));
                 Assert.Equal("command changerootfolder", service.StandardOutput.ReadLine());
@@ -34,14 +34,8 @@ namespace PhotoTools.Tests
             Directory.CreateDirectory(serviceDir);
             File.WriteAllText(Path.Combine(serviceDir, "setting.ini"), "[api]\r\nadmin=other\r\n");
             setting.WriteIniFile("api", "admin", "wrong");
-            var info = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(Env.Dir, "PhotoSeeService.exe") + "\" \"" + serviceDir + "\"")
+            using (var service = Env.StartService(serviceDir))
             {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            using (var service = System.Diagnostics.Process.Start(info))
-            {
-                service.StandardOutput.ReadLine();
                 Env.Call(new SelectFolderForm(), "ChangeRootFolder");
                 service.Kill();
                 Assert.DoesNotContain("command", service.StandardOutput.ReadToEnd());

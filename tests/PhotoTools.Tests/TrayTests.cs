@@ -15,7 +15,7 @@ namespace PhotoTools.Tests
         private static Form1 Open(Func<Form1, bool> done)
         {
             // The countdown is static; each window here gets a short one of its own.
-            typeof(Form1).GetField("tmTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 3000);
+            Env.SetField(null, typeof(Form1), "tmTime", 3000);
             Form1 form = new Form1();
             form.Show();
             Env.Pump(() => done(form), 15);
