@@ -8,6 +8,11 @@
 set -e
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# The browser stand-in (see stubs/xdg-open), under its own name and under the address the tray's
+# web link opens, which is the name mono 6.8 runs.
+export OPENED_ADDRESSES=/tmp/opened-addresses.txt
+export PATH="$PWD/bin/browser:$PWD/stubs:$PATH"
+mkdir -p "bin/browser/http:" && ln -sf ../../../stubs/xdg-open "bin/browser/http:/photo.example"
 
 in_private_network() {
     # Stand-in for the network around the programs: a veth pair of two documentation-range
