@@ -35,6 +35,24 @@ namespace PhotoTools.Tests
             return (Label)Env.Field(form, "labelStatus");
         }
 
+        /// <summary>Answers the next message box with the given button; returns its caption.</summary>
+        private static Func<string> Answer(DialogResult answer)
+        {
+            string caption = null;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Dispose();
+                caption = box.Text;
+                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer.ToString()).PerformClick();
+            };
+            timer.Start();
+            return () => caption;
+        }
+
         [Fact]
         public void ChecksEndGreenWithTheServiceUp()
         {
@@ -128,6 +146,61 @@ namespace PhotoTools.Tests
             finally
             {
                 File.Delete(Path.Combine(Env.Dir, "port.txt"));
+                Close(form);
+            }
+        }
+        [Fact]
+        public void WebLinkOpensTheAddressInTheBrowser()
+        {
+            string opened = Environment.GetEnvironmentVariable("OPENED_ADDRESSES");
+            File.Delete(opened);
+            Form1 form = Open(f => true);
+            try
+            {
+                LinkLabel link = (LinkLabel)Env.Field(form, "linkLabelWeb");
+                Env.Call(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+                Env.Pump(() => File.Exists(opened) && File.ReadAllText(opened).EndsWith("\n"), 10);
+                Assert.Equal("http://photo.example\n", File.ReadAllText(opened));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void ClosingAsksAndKeepsTheWindowOnNo()
+        {
+            Form1 form = Open(f => true);
+            try
+            {
+                Func<string> caption = Answer(DialogResult.No);
+                form.Close();
+                Assert.Equal(IniTool.GetText("40007", "English"), caption());
+                Assert.True(form.Visible);
+                Assert.False((bool)Env.Field(form, "_shouldStop"));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void ExitAsksAndEndsOnYes()
+        {
+            Form1 form = Open(f => true);
+            try
+            {
+                Func<string> caption = Answer(DialogResult.Yes);
+                ((ToolStripMenuItem)Env.Field(form, "ExitToolStripMenuItem")).PerformClick();
+                Assert.Equal(IniTool.GetText("40007", "English"), caption());
+                Assert.True(form.IsDisposed);
+                Assert.False(((NotifyIcon)Env.Field(form, "notifyIcon1")).Visible);
+                Assert.True((bool)Env.Field(form, "_shouldStop"));
+            }
+            finally
+            {
                 Close(form);
             }
         }
