@@ -149,6 +149,7 @@ namespace PhotoTools.Tests
                 Close(form);
             }
         }
+
         [Fact]
         public void WebLinkOpensTheAddressInTheBrowser()
         {
