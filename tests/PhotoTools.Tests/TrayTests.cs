@@ -14,11 +14,9 @@ namespace PhotoTools.Tests
         /// <summary>Opens the tray window as Program does and waits for its checks.</summary>
         private static Form1 Open(Func<Form1, bool> done)
         {
-            // The countdown is static; each window here gets a short one of its own.
-            Env.SetField(null, typeof(Form1), "tmTime", 3000);
             Form1 form = new Form1();
             form.Show();
-            Env.Pump(() => done(form), 15);
+            Env.Pump(() => done(form), 20);
             return form;
         }
 
@@ -75,13 +73,18 @@ namespace PhotoTools.Tests
         }
 
         [Fact]
-        public void ChecksEndRedWithTheServiceDown()
+        public void ChecksEndRedWithTheServiceDownAgainAfterAReload()
         {
-            Form1 form = Open(f => Status(f).Text.Contains(IniTool.GetText("50005", "English")));
+            Func<Form1, bool> timedOut = f => Status(f).Text.Contains(IniTool.GetText("50005", "English"));
+            Form1 form = Open(timedOut);
             try
             {
                 Assert.Contains(IniTool.GetText("50008", "English"), Status(form).Text);
                 Assert.Contains(IniTool.GetText("50004", "English"), Status(form).Text);
+                Assert.Equal(Color.Red, Status(form).ForeColor);
+                ((ToolStripMenuItem)Env.Field(form, "ViewToolStripMenuItem")).PerformClick();
+                Assert.False(timedOut(form));
+                Assert.True(Env.Pump(() => timedOut(form), 20));
                 Assert.Equal(Color.Red, Status(form).ForeColor);
             }
             finally
@@ -188,12 +191,18 @@ namespace PhotoTools.Tests
         }
 
         [Fact]
-        public void ExitAsksAndEndsOnYes()
+        public void ExitAsksAndEndsOnlyOnYes()
         {
             Form1 form = Open(f => true);
             try
             {
-                Func<string> caption = Answer(DialogResult.Yes);
+                Func<string> caption = Answer(DialogResult.No);
+                ((ToolStripMenuItem)Env.Field(form, "ExitToolStripMenuItem")).PerformClick();
+                Assert.Equal(IniTool.GetText("40007", "English"), caption());
+                Assert.False(form.IsDisposed);
+                Assert.True(((NotifyIcon)Env.Field(form, "notifyIcon1")).Visible);
+                Assert.False((bool)Env.Field(form, "_shouldStop"));
+                caption = Answer(DialogResult.Yes);
                 ((ToolStripMenuItem)Env.Field(form, "ExitToolStripMenuItem")).PerformClick();
                 Assert.Equal(IniTool.GetText("40007", "English"), caption());
                 Assert.True(form.IsDisposed);

@@ -51,13 +51,13 @@ namespace PhotoBridgeTray
         private string globalURL = "";
         private string webIP = "";
         /// <summary>
-        /// Countdown in milliseconds, lowered by 1000 on every tick. It is static and ReloadSetting
-        /// does not reset it.
+        /// Countdown in milliseconds, lowered by 1000 on every tick. ReloadSetting resets it when
+        /// it starts the checks.
         /// </summary>
         private static int tmTime = 10000;
         /// <summary>
-        /// Ticks every second on a thread-pool thread, which is why results reach the label through
-        /// LabelIt.
+        /// Ticks every second; Form1_Load sets the form as its SynchronizingObject, so the ticks
+        /// run on the UI thread.
         /// </summary>
         private System.Timers.Timer waitTm = new System.Timers.Timer(1000);
 
@@ -330,6 +330,7 @@ namespace PhotoBridgeTray
                 // trailing slash because GetServerInfo appends the path.
                 globalURL = "http://" + textBoxIP.Text + ":" + GetPort();
                 t.Start();
+                tmTime = 10000;
                 waitTm.Enabled = true;
             }
 
@@ -456,7 +457,6 @@ namespace PhotoBridgeTray
                 string s = sr.ReadToEnd();
                 sr.Close();
                 stream.Close();
-                resp.Close();
                 // Non-success statuses usually throw a WebException instead. The catch below
                 // swallows it and APIOK stays false.
                 if (resp.StatusCode == System.Net.HttpStatusCode.OK)
@@ -467,6 +467,7 @@ namespace PhotoBridgeTray
                 {
                     this.APIOK = false;
                 }
+                resp.Close();
             }
             catch (Exception)
             {
@@ -534,6 +535,7 @@ namespace PhotoBridgeTray
 
             //间隔时间
             waitTm.AutoReset = true;
+            waitTm.SynchronizingObject = this;
             waitTm.Enabled = false;
             waitTm.Elapsed += new ElapsedEventHandler(waitTm_Elapsed);
             // Start sets Enabled back to true, so the timer runs even when ReloadSetting skipped
@@ -569,9 +571,10 @@ namespace PhotoBridgeTray
         /// </summary>
         private void TestUDP()
         {
+            UdpClient client = null;
             try
             {
-                UdpClient client = new UdpClient();
+                client = new UdpClient();
                 // Broadcast to every host on port 9989. The payload names this listener's port,
                 // e.g. "KPHChecker:5588".
                 IPEndPoint ip = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 9989); // 配置发送的目标IP和端口
@@ -584,6 +587,10 @@ namespace PhotoBridgeTray
             }
             catch (Exception exc)
             {
+                if (client != null)
+                {
+                    client.Close();
+                }
                 MessageBox.Show(exc.Message);
             }
         }
@@ -608,7 +615,9 @@ namespace PhotoBridgeTray
                     string compareStr=null;
                     compareStr = returnStr;
 
-                    if (("http://" + textBoxIP.Text + ":" + GetPort() + "/") == compareStr)
+                    // The text box is read on the UI thread.
+                    string theIP = (string)this.Invoke(new Func<string>(() => textBoxIP.Text));
+                    if (("http://" + theIP + ":" + GetPort() + "/") == compareStr)
                     {
                         this.UDPOK = true;
                     }
@@ -648,11 +657,15 @@ namespace PhotoBridgeTray
         /// </summary>
         private void ExitMainForm()
         {
-            // The flag is set before Close because Close raises FormClosing, which asks the user
-            // to confirm.
+            // Close raises FormClosing, which asks the user to confirm. On No the form is not
+            // disposed and the program keeps running, with its listener and tray icon.
+            this.Close();
+            if (!this.IsDisposed)
+            {
+                return;
+            }
             _shouldStop = true;
             notifyIcon1.Visible = false;
-            this.Close();
             //释放资源
             this.Dispose();
             Application.Exit();

@@ -20,12 +20,13 @@ namespace PhotoTools
         */
         public static void BroadcastMessage(string content, int senderport)
         {
+            UdpClient udpClient = null;
             try
             {
                 LogTool.Log(content, LogLevel.BroadcastLevel, "");
-                // A fresh client is made per call and closed right after sending; nothing is kept
-                // between broadcasts.
-                UdpClient udpClient = new UdpClient();
+                // A fresh client is made per call and closed after sending, or when sending fails;
+                // nothing is kept between broadcasts.
+                udpClient = new UdpClient();
                 IPEndPoint endPoint = new IPEndPoint(IPAddress.Broadcast, senderport);
                 // ASCII encoding turns any non-ASCII character into '?'.
                 byte[] buffer = Encoding.ASCII.GetBytes(content);
@@ -40,6 +41,10 @@ namespace PhotoTools
             }
             catch (Exception ex)
             {
+                if (udpClient != null)
+                {
+                    udpClient.Close();
+                }
                 // RecordOnceLevel with the same key means repeated failures log only once until a
                 // success clears it.
                 LogTool.Log("Broadcast failed! " + ex.Message.ToString(),
