@@ -113,6 +113,7 @@ namespace SelectPhotoFolder
                 photoRootPath = folderDialog.SelectedPath;
                 textBoxPhotoRootPath.Text = photoRootPath;
             }
+            folderDialog.Dispose();
         }
 
         /// <summary>
@@ -171,8 +172,12 @@ namespace SelectPhotoFolder
             try
             {
                 IniTool settingTool = new IniTool(settingFile);
-                // The folder is written to setting.ini before the reload request starts.
-                settingTool.WriteIniFile("Common", "RootImageFolder", photoRootPath);
+                // The folder is written to setting.ini before the reload request starts. When it
+                // cannot be written, the user is told and the window stays open.
+                if (settingTool.WriteIniFile("Common", "RootImageFolder", photoRootPath) == 0)
+                {
+                    throw new IOException("Cannot write " + settingFile);
+                }
 
                 // A new Thread is a foreground thread, so the process stays alive until the
                 // request completes, even after Close.
@@ -182,7 +187,8 @@ namespace SelectPhotoFolder
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
+                return;
             }
             System.Threading.Thread.Sleep(500);
             Close();
