@@ -46,8 +46,7 @@ namespace PhotoTools
         public int WriteIniFile(string WantSetSection, string WantSetKey, string WantSetval)
         {
             // The Win32 call returns nonzero on success and zero on failure.
-            int OpStation = WritePrivateProfileString(WantSetSection, WantSetKey, WantSetval, FilePath);
-            return OpStation;
+            return WritePrivateProfileString(WantSetSection, WantSetKey, WantSetval, FilePath);
         }
 
         public string ReadIniFile(string WantGetSection, string WantGetkey)

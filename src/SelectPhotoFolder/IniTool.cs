@@ -42,9 +42,7 @@ System.Text.StringBuilder retVal, int size, string filePath);
         public int WriteIniFile(string WantSetSection, string WantSetKey,
         string WantSetval)
         {
-            int success = WritePrivateProfileString((string)WantSetSection, (string)WantSetKey,
-            (string)WantSetval, (string)FilePath);
-            return success;
+            return WritePrivateProfileString(WantSetSection, WantSetKey, WantSetval, FilePath);
         }
 
         /// <summary>
@@ -54,7 +52,7 @@ System.Text.StringBuilder retVal, int size, string filePath);
         public string ReadIniFile(string WantGetSection, string WantGetkey)
         {
             StringBuilder strReturn = new StringBuilder(255);
-            int v = GetPrivateProfileString((string)WantGetSection, (string)WantGetkey, "", (StringBuilder)strReturn, 255, (string)FilePath);
+            GetPrivateProfileString(WantGetSection, WantGetkey, "", strReturn, 255, FilePath);
             return strReturn.ToString();
         }
 
@@ -64,7 +62,7 @@ System.Text.StringBuilder retVal, int size, string filePath);
         public int IntReadIniFile(string WantGetSection, string WantGetkey, int DefaultReturn)
         {
             StringBuilder strReturn = new StringBuilder(255);
-            int v = GetPrivateProfileString((string)WantGetSection, (string)WantGetkey, "", (StringBuilder)strReturn, 255, (string)FilePath);
+            GetPrivateProfileString(WantGetSection, WantGetkey, "", strReturn, 255, FilePath);
             int tempReturn = DefaultReturn;
             try
             {
