@@ -408,14 +408,12 @@ namespace PhotoBridgeTray
         {
             // BeginInvoke queues the update on the UI thread and returns without waiting. It needs
             // the window handle to exist.
-            CrossDelegateLabel cdOperationList = new CrossDelegateLabel(SetLabel);
-            this.BeginInvoke(cdOperationList, new object[] { logcontent, color });
+            this.BeginInvoke(new CrossDelegateLabel(SetLabel), new object[] { logcontent, color });
         }
 
         private void LabelIt(string logcontent)
         {
-            CrossDelegateLabel2 cdOperationList = new CrossDelegateLabel2(SetLabel2);
-            this.BeginInvoke(cdOperationList, new object[] { logcontent });
+            this.BeginInvoke(new CrossDelegateLabel2(SetLabel2), new object[] { logcontent });
         }
 
 
@@ -446,7 +444,6 @@ namespace PhotoBridgeTray
 
             try
             {
-                StringBuilder sb = new StringBuilder();
                 string actionurl = url + "/home/getserverinfo";
                 Uri u = new Uri(actionurl);
                 System.Net.WebRequest req = System.Net.WebRequest.Create(u);
@@ -454,7 +451,7 @@ namespace PhotoBridgeTray
                 System.Net.HttpWebResponse resp = (System.Net.HttpWebResponse)req.GetResponse();
                 Stream stream = resp.GetResponseStream();
                 StreamReader sr = new StreamReader(stream);
-                string s = sr.ReadToEnd();
+                sr.ReadToEnd();
                 sr.Close();
                 stream.Close();
                 // Non-success statuses usually throw a WebException instead. The catch below
@@ -605,19 +602,15 @@ namespace PhotoBridgeTray
                 try
                 {
                     IPEndPoint remote = new IPEndPoint(IPAddress.Any, 0);
-                    Byte[] recData = new Byte[1024];
-                    // Blocks until a datagram arrives, and the returned array replaces the buffer.
-                    recData = server.Receive(ref remote);
+                    // Blocks until a datagram arrives.
+                    Byte[] recData = server.Receive(ref remote);
                     string returnStr = Encoding.ASCII.GetString(recData,
                         0,
                         recData.Length);
 
-                    string compareStr=null;
-                    compareStr = returnStr;
-
                     // The text box is read on the UI thread.
                     string theIP = (string)this.Invoke(new Func<string>(() => textBoxIP.Text));
-                    if (("http://" + theIP + ":" + GetPort() + "/") == compareStr)
+                    if (("http://" + theIP + ":" + GetPort() + "/") == returnStr)
                     {
                         this.UDPOK = true;
                     }
@@ -747,7 +740,6 @@ namespace PhotoBridgeTray
             {
                 return;
             }
-            var indexNo = comboBoxIP.SelectedIndex;
             var theValue = comboBoxIP.Text;
             foreach (AdaptInfo item in aList)
             {

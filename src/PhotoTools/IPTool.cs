@@ -72,7 +72,6 @@ namespace PhotoTools
             {
                 if (IsRightIP(ipAddress.ToString()) && (ipAddress.ToString() != "127.0.0.1"))
                 {
-                    string ipStr = ipAddress.ToString();   //ipv4
                     ret++;
                 }
             }
@@ -97,10 +96,8 @@ namespace PhotoTools
             // paired with the MAC of the card that owns it.
             List<AdaptInfo> ret = new List<AdaptInfo>();
             NetworkInterface[] interfaces = NetworkInterface.GetAllNetworkInterfaces();
-            int i = 0;
             foreach (NetworkInterface card in interfaces)
             {
-                i++;
                 IPInterfaceProperties ips = card.GetIPProperties();
                 UnicastIPAddressInformationCollection singleIP = ips.UnicastAddresses;
                 foreach (UnicastIPAddressInformation singleip in singleIP)

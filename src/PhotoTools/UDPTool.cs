@@ -47,7 +47,7 @@ namespace PhotoTools
                 }
                 // RecordOnceLevel with the same key means repeated failures log only once until a
                 // success clears it.
-                LogTool.Log("Broadcast failed! " + ex.Message.ToString(),
+                LogTool.Log("Broadcast failed! " + ex.Message,
                     LogLevel.RecordOnceLevel, 
                     OnceClearStringType.BroadcastFailed);
             }

@@ -124,7 +124,6 @@ namespace SelectPhotoFolder
         {
             try
             {
-                IniTool settingTool = new IniTool(settingFile);
                 string address = "http://";
                 address += "localhost:" + IPTool.GetPort();
                 string url = address + "/Home/" + command;
@@ -139,7 +138,7 @@ namespace SelectPhotoFolder
 
                 Stream receiveStream = httpWebResponse.GetResponseStream();
                 StreamReader reader = new StreamReader(receiveStream);
-                string result = reader.ReadToEnd();
+                reader.ReadToEnd();
                 reader.Close();
 
                 receiveStream.Close();
