@@ -574,7 +574,7 @@ namespace PhotoBridgeTray
                 client = new UdpClient();
                 // Broadcast to every host on port 9989. The payload names this listener's port,
                 // e.g. "KPHChecker:5588".
-                IPEndPoint ip = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 9989); // 配置发送的目标IP和端口
+                IPEndPoint ip = new IPEndPoint(IPAddress.Broadcast, 9989); // 配置发送的目标IP和端口
 
                 string sendString = "KPHChecker:" + serverPort;
                 byte[] sendBytes = Encoding.ASCII.GetBytes(sendString);

@@ -102,9 +102,8 @@ namespace PhotoTools
                 UnicastIPAddressInformationCollection singleIP = ips.UnicastAddresses;
                 foreach (UnicastIPAddressInformation singleip in singleIP)
                 {
-                    // The address family is compared by enum name text; InterNetwork has the same
-                    // name in both enums, so only IPv4 entries pass.
-                    if (singleip.Address.AddressFamily.ToString() == ProtocolFamily.InterNetwork.ToString() 
+                    // Only IPv4 entries pass.
+                    if (singleip.Address.AddressFamily == AddressFamily.InterNetwork
                         &&IsRightIP(singleip.Address.ToString())
                         && (singleip.Address.ToString() != "127.0.0.1"))
                     {
