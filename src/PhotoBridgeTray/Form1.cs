@@ -44,7 +44,7 @@ namespace PhotoBridgeTray
         /// </summary>
         private Int32 IPOK = 1;
         private string forceIP = "";
-        private List<AdaptInfo> aList = new List<AdaptInfo>();
+        private List<AdaptInfo> adapterList = new List<AdaptInfo>();
         private string rootPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         private string settingFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\setting.ini";
         private string showLanguage = "English";
@@ -198,12 +198,12 @@ namespace PhotoBridgeTray
             string forcetheIP = "";
 
             //IP
-            aList = IPTool.GetAdapterInfo();
+            adapterList = IPTool.GetAdapterInfo();
             Int32 ipIndex = -1;
             comboBoxIP.Items.Clear();
             // theIP ends as the adapter whose MAC equals forceMac. forcetheIP ends as the last
             // adapter listed and is used when no MAC matches.
-            foreach (AdaptInfo item in aList)
+            foreach (AdaptInfo item in adapterList)
             {
                 ipIndex++;
                 comboBoxIP.Items.Add(item.ip);
@@ -741,7 +741,7 @@ namespace PhotoBridgeTray
                 return;
             }
             var theValue = comboBoxIP.Text;
-            foreach (AdaptInfo item in aList)
+            foreach (AdaptInfo item in adapterList)
             {
                 if (item.ip == theValue)
                 {

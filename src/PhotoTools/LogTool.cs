@@ -105,8 +105,8 @@ namespace PhotoTools
                     {
                         msg = "===== Clear RecordOnceLevel - " + msg + " : " + OnceClearString;
                         //除去重复信息中包含的信息
-                        bool isre = OnceClearStringList.Remove(OnceClearString);
-                        if (isre == false)
+                        bool removed = OnceClearStringList.Remove(OnceClearString);
+                        if (removed == false)
                         {
                             writeIn = false;
                         }
