@@ -199,13 +199,11 @@ namespace PhotoBridgeTray
 
             //IP
             adapterList = IPTool.GetAdapterInfo();
-            Int32 ipIndex = -1;
             comboBoxIP.Items.Clear();
             // theIP ends as the adapter whose MAC equals forceMac. forcetheIP ends as the last
             // adapter listed and is used when no MAC matches.
             foreach (AdaptInfo item in adapterList)
             {
-                ipIndex++;
                 comboBoxIP.Items.Add(item.ip);
                 if (forceMac == item.mac)
                 {
